@@ -11,7 +11,7 @@ public class FriendsRequests : MonoBehaviour
     [SerializeField] GameObject FriendRequestObjectTemplate;
 
 
-    public void Refresh(System.Collections.Generic.IReadOnlyList<Relationship> friends)
+    public void Refresh(IReadOnlyList<Relationship> friends)
     {
         ClearFriends();
         foreach (Relationship friend in friends)

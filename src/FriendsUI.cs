@@ -33,7 +33,7 @@ public class FriendsUI : MonoBehaviour
         
     }
 
-    public void Refresh(System.Collections.Generic.IReadOnlyList<Relationship> friends)
+    public void Refresh(IReadOnlyList<Relationship> friends)
     {
         ClearFriends();
         Debug.Log(friends.Count);
@@ -41,9 +41,7 @@ public class FriendsUI : MonoBehaviour
 
         {
             if (friend.Type == RelationshipType.Friend) {
-                Unity.Services.Friends.Models.Presence presence = friend.Member.Presence;
-
-                presence.GetActivity<FriendActivity>();
+                friend.Member.Presence.GetActivity<FriendActivity>();
 
               GameObject friendObject=  Instantiate(FriendObjectTemplate, Container.transform);
 
