@@ -43,7 +43,7 @@ public class Manager : MonoBehaviour
         FriendsService.Instance.RelationshipAdded += relationshipAdded;
         FriendsService.Instance.RelationshipDeleted += relationshipDeleted;
 
-        FriendRequestUI.OnFriendRequestAccepted += FriendshipAccpeted;
+        FriendRequestUI.OnFriendRequestAccepted += FriendshipAccepted;
 
         FriendRequestUI.OnFriendRequestDeclined += FriendshipDeclined;
 
@@ -76,7 +76,7 @@ public class Manager : MonoBehaviour
         RefreshFriends();
     }
 
-    async void FriendshipAccpeted(string obj)
+    async void FriendshipAccepted(string obj)
     {
 
         await FriendsService.Instance.AddFriendAsync(obj);
